@@ -70,10 +70,9 @@ namespace zalsadex.Tests {
             }
         }
 
-        private Form1 Start(Form1 started = null) {
+        private void Start(Form1 started = null) {
             form = started ?? new Form1();
             form.Show();
-            return form;
         }
 
         private T Get<T>(string name) where T : Control {
