@@ -75,6 +75,7 @@ namespace zalsadex {
             FileStream fs = File.OpenRead(ini_path);
             byte[] bfr = new byte[fs.Length];
             fs.Read(bfr, 0, bfr.Length);
+            fs.Close();
             String info = Encoding.ASCII.GetString(bfr);
             String[] line_list = info.Split('\n');
 
@@ -88,7 +89,7 @@ namespace zalsadex {
                 }
                 else {
                     if (0 <= line.IndexOf('.')) {
-                        new_dic[curr_key].Add(line);
+                        new_dic[curr_key].Add(line.TrimEnd('\r'));
                     }
                 }
             }
@@ -298,6 +299,9 @@ namespace zalsadex {
                     return;
                 }
             }
+            finally {
+                socket.Close();
+            }
 
             if (chk_save_info.Checked) {
                 setUserInfo(cmbServerList.SelectedItem as String, txt_id.Text, txt_password.Text);
@@ -372,6 +376,7 @@ namespace zalsadex {
             encoded[1] = crypt.Encrypt(id);
             encoded[2] = crypt.Encrypt(psw);
             rk.SetValue("account", encoded);
+            rk.Close();
         }
 
         List<string> getUserInfo() {
@@ -382,6 +387,7 @@ namespace zalsadex {
             }
 
             var encoded = rk.GetValue("account") as String[];
+            rk.Close();
             var decoded = new List<String>();
 
             foreach (String str in encoded) {
@@ -513,6 +519,7 @@ namespace zalsadex {
             try {
                 var sr = File.OpenText(Directory.GetCurrentDirectory() + "\\Resource\\notice.ini");
                 var url_str = sr.ReadLine();
+                sr.Close();
 
                 Process.Start("iexplore", url_str);
             }

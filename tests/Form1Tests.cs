@@ -139,9 +139,15 @@ namespace zalsadex.Tests {
             Assert.Null(ActiveConnection());
         }
 
-        [Fact]
-        public void Connect_ShowsTimeIdAndEndTime() {
+        [Theory]
+        [InlineData("\n")]
+        [InlineData("\r\n")]
+        public void Connect_ShowsTimeIdAndEndTime(string newline) {
+            // 서버 목록이 Windows 줄끝(CRLF)이어도 주소에 '\r'이 붙지 않아야 한다.
+            string list = File.ReadAllText("Resource/demon.dat");
+            File.WriteAllText("Resource/demon.dat", list.Replace("\n", newline));
             Start();
+            File.WriteAllText("Resource/demon.dat", list);
             Connect("local", "test1", "pass1");
             WaitConnected();
             Assert.True(Get<Button>("btn_minimize").Visible);
