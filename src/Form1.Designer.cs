@@ -16,18 +16,18 @@ namespace zalsadex {
             this.btn_close = new System.Windows.Forms.Button();
             this.txt_id = new System.Windows.Forms.TextBox();
             this.txt_password = new System.Windows.Forms.TextBox();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.lbl_id = new System.Windows.Forms.Label();
+            this.lbl_password = new System.Windows.Forms.Label();
             this.trayMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.open_login = new System.Windows.Forms.ToolStripMenuItem();
             this.close_login = new System.Windows.Forms.ToolStripMenuItem();
             this.trayIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.cmbServerList = new System.Windows.Forms.ComboBox();
-            this.label4 = new System.Windows.Forms.Label();
+            this.lbl_server = new System.Windows.Forms.Label();
             this.chk_save_info = new System.Windows.Forms.CheckBox();
             this.btn_url = new System.Windows.Forms.Button();
             this.pic_close = new System.Windows.Forms.PictureBox();
-            this.checkBox1 = new System.Windows.Forms.CheckBox();
+            this.chk_show_password = new System.Windows.Forms.CheckBox();
             this.lbl_state = new System.Windows.Forms.Label();
             this.btn_disconnect = new System.Windows.Forms.Button();
             this.btn_minimize = new System.Windows.Forms.Button();
@@ -70,25 +70,25 @@ namespace zalsadex {
             this.txt_password.Size = new System.Drawing.Size(235, 19);
             this.txt_password.TabIndex = 4;
             // 
-            // label2
+            // lbl_id
             // 
-            this.label2.BackColor = System.Drawing.Color.White;
-            this.label2.Location = new System.Drawing.Point(10, 194);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(64, 12);
-            this.label2.TabIndex = 6;
-            this.label2.Text = "아이디";
-            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lbl_id.BackColor = System.Drawing.Color.White;
+            this.lbl_id.Location = new System.Drawing.Point(10, 194);
+            this.lbl_id.Name = "lbl_id";
+            this.lbl_id.Size = new System.Drawing.Size(64, 12);
+            this.lbl_id.TabIndex = 6;
+            this.lbl_id.Text = "아이디";
+            this.lbl_id.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // label3
+            // lbl_password
             // 
-            this.label3.BackColor = System.Drawing.Color.White;
-            this.label3.Location = new System.Drawing.Point(10, 247);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(104, 16);
-            this.label3.TabIndex = 7;
-            this.label3.Text = "비밀번호";
-            this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lbl_password.BackColor = System.Drawing.Color.White;
+            this.lbl_password.Location = new System.Drawing.Point(10, 247);
+            this.lbl_password.Name = "lbl_password";
+            this.lbl_password.Size = new System.Drawing.Size(104, 16);
+            this.lbl_password.TabIndex = 7;
+            this.lbl_password.Text = "비밀번호";
+            this.lbl_password.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // trayMenu
             // 
@@ -133,16 +133,16 @@ namespace zalsadex {
             this.cmbServerList.TabIndex = 8;
             this.cmbServerList.SelectedIndexChanged += new System.EventHandler(this.cmbServerList_SelectedIndexChanged);
             // 
-            // label4
+            // lbl_server
             // 
-            this.label4.BackColor = System.Drawing.SystemColors.Window;
-            this.label4.Font = new System.Drawing.Font("Gulim", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
-            this.label4.Location = new System.Drawing.Point(53, 153);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(123, 21);
-            this.label4.TabIndex = 9;
-            this.label4.Text = "서버 선택";
-            this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lbl_server.BackColor = System.Drawing.SystemColors.Window;
+            this.lbl_server.Font = new System.Drawing.Font("Gulim", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
+            this.lbl_server.Location = new System.Drawing.Point(53, 153);
+            this.lbl_server.Name = "lbl_server";
+            this.lbl_server.Size = new System.Drawing.Size(123, 21);
+            this.lbl_server.TabIndex = 9;
+            this.lbl_server.Text = "서버 선택";
+            this.lbl_server.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // chk_save_info
             // 
@@ -220,17 +220,17 @@ namespace zalsadex {
             this.lbl_title.Text = "ZALSADEX 프로그램";
             this.lbl_title.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // checkBox1
+            // chk_show_password
             // 
-            this.checkBox1.AutoSize = true;
-            this.checkBox1.BackColor = System.Drawing.SystemColors.ControlLightLight;
-            this.checkBox1.Location = new System.Drawing.Point(115, 248);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new System.Drawing.Size(96, 16);
-            this.checkBox1.TabIndex = 15;
-            this.checkBox1.Text = "비밀번호보기";
-            this.checkBox1.UseVisualStyleBackColor = false;
-            this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chk_show_password.AutoSize = true;
+            this.chk_show_password.BackColor = System.Drawing.SystemColors.ControlLightLight;
+            this.chk_show_password.Location = new System.Drawing.Point(115, 248);
+            this.chk_show_password.Name = "chk_show_password";
+            this.chk_show_password.Size = new System.Drawing.Size(96, 16);
+            this.chk_show_password.TabIndex = 15;
+            this.chk_show_password.Text = "비밀번호보기";
+            this.chk_show_password.UseVisualStyleBackColor = false;
+            this.chk_show_password.CheckedChanged += new System.EventHandler(this.chk_show_password_CheckedChanged);
             // 
             // Form1
             // 
@@ -245,12 +245,12 @@ namespace zalsadex {
             this.Controls.Add(this.pic_close);
             this.Controls.Add(this.btn_url);
             this.Controls.Add(this.chk_save_info);
-            this.Controls.Add(this.label4);
+            this.Controls.Add(this.lbl_server);
             this.Controls.Add(this.cmbServerList);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.lbl_password);
+            this.Controls.Add(this.lbl_id);
             this.Controls.Add(this.txt_password);
-            this.Controls.Add(this.checkBox1);
+            this.Controls.Add(this.chk_show_password);
             this.Controls.Add(this.txt_id);
             this.Controls.Add(this.btn_close);
             this.Controls.Add(this.btn_connect);
@@ -273,14 +273,14 @@ namespace zalsadex {
         private System.Windows.Forms.Button btn_close;
         private System.Windows.Forms.TextBox txt_id;
         private System.Windows.Forms.TextBox txt_password;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label lbl_id;
+        private System.Windows.Forms.Label lbl_password;
         private System.Windows.Forms.ContextMenuStrip trayMenu;
         private System.Windows.Forms.ToolStripMenuItem open_login;
         private System.Windows.Forms.ToolStripMenuItem close_login;
         private System.Windows.Forms.NotifyIcon trayIcon;
         private System.Windows.Forms.ComboBox cmbServerList;
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label lbl_server;
         private System.Windows.Forms.CheckBox chk_save_info;
         private System.Windows.Forms.Button btn_url;
         private System.Windows.Forms.PictureBox pic_close;
@@ -288,6 +288,6 @@ namespace zalsadex {
         private System.Windows.Forms.Button btn_disconnect;
         private System.Windows.Forms.Button btn_minimize;
         private System.Windows.Forms.Label lbl_title;
-        private System.Windows.Forms.CheckBox checkBox1;
+        private System.Windows.Forms.CheckBox chk_show_password;
     }
 }

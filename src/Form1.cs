@@ -566,11 +566,11 @@ namespace zalsadex {
 
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e) {
+        private void chk_show_password_CheckedChanged(object sender, EventArgs e) {
 
-            if (this.checkBox1.CheckState == CheckState.Checked) {
+            if (this.chk_show_password.CheckState == CheckState.Checked) {
                 this.txt_password.UseSystemPasswordChar = false;
-            } else if (this.checkBox1.CheckState == CheckState.Unchecked) {
+            } else if (this.chk_show_password.CheckState == CheckState.Unchecked) {
                 this.txt_password.UseSystemPasswordChar = true;
             }
         }

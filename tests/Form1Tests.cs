@@ -233,9 +233,9 @@ namespace zalsadex.Tests {
         [Fact]
         public void ShowPassword_TogglesMasking() {
             Start();
-            Get<CheckBox>("checkBox1").Checked = true;
+            Get<CheckBox>("chk_show_password").Checked = true;
             Assert.False(Get<TextBox>("txt_password").UseSystemPasswordChar);
-            Get<CheckBox>("checkBox1").Checked = false;
+            Get<CheckBox>("chk_show_password").Checked = false;
             Assert.True(Get<TextBox>("txt_password").UseSystemPasswordChar);
         }
 
