@@ -14,7 +14,7 @@ using System.Runtime.InteropServices;
 
 namespace zalsadex {
     public partial class Form1 : Form {
-        private string ini_path = Directory.GetCurrentDirectory() + "\\Resource\\demon.dat";
+        private string server_list_path = Directory.GetCurrentDirectory() + "\\Resource\\demon.dat";
         private static string iniPath = Directory.GetCurrentDirectory() + "\\system32.dll";
         private RasConnectionWatcher watcher;
         private RasDialer dialer;
@@ -72,7 +72,7 @@ namespace zalsadex {
         }
 
         private Dictionary<string, List<string>> getSections() {
-            FileStream fs = File.OpenRead(ini_path);
+            FileStream fs = File.OpenRead(server_list_path);
             byte[] bfr = new byte[fs.Length];
             fs.Read(bfr, 0, bfr.Length);
             fs.Close();
@@ -258,10 +258,10 @@ namespace zalsadex {
                 }
 
                 // id와 password를 암호화하여 문자열로 전송한다.
-                var o = txt_id.Text + " " + txt_password.Text;
-                WATCrypt c = new WATCrypt(crypt_key);
-                o = c.Encrypt(o);
-                int byte_count = socket.Send(Encoding.ASCII.GetBytes(o));
+                var message = txt_id.Text + " " + txt_password.Text;
+                WATCrypt crypt = new WATCrypt(crypt_key);
+                message = crypt.Encrypt(message);
+                int byte_count = socket.Send(Encoding.ASCII.GetBytes(message));
 
                 if (0 == byte_count) {
                     throw new Exception(Resource.error_user_network_dead);
@@ -332,7 +332,7 @@ namespace zalsadex {
                 {
                     connected_socket.EndConnect(ar);
                 }
-                catch (Exception disconnect_error)
+                catch (Exception)
                 {
                 }
 
@@ -466,7 +466,7 @@ namespace zalsadex {
                 this.dialer.PhoneBookPath = RasPhoneBook.GetPhoneBookPath(RasPhoneBookType.AllUsers);
                 this.dialer.DialCompleted += new System.EventHandler<DotRas.DialCompletedEventArgs>(dialer_DialCompleted);
                 this.dialer.StateChanged += new System.EventHandler<DotRas.StateChangedEventArgs>(dialer_StateChanged);
-            } catch(Exception error)
+            } catch(Exception)
             {
             }
 
@@ -478,8 +478,7 @@ namespace zalsadex {
         }
 
         private void connection_timer_Tick(object sender, EventArgs e) {
-            DateTime end_time = DateTime.Now;
-            TimeSpan ts = end_time - start_time;
+            TimeSpan ts = DateTime.Now - start_time;
             string str = string.Format("{0:0} : {1:00} : {2:00} : {3:00}", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
 
             lbl_state.Text = Resource.info_connect_time +
@@ -523,7 +522,7 @@ namespace zalsadex {
 
                 Process.Start("iexplore", url_str);
             }
-            catch(Exception error) {
+            catch(Exception) {
             }
         }
 
@@ -537,7 +536,7 @@ namespace zalsadex {
                 try {
                     Registry.LocalMachine.DeleteSubKey(this.regSubkey);
                 }
-                catch (Exception error) {
+                catch (Exception) {
                 }
             }
         }
@@ -548,8 +547,8 @@ namespace zalsadex {
             if (m.Msg == 0x84) {
                 var x = m.LParam.ToInt32();
                 var low = (short)x;
-                var hight = (short)(x >> 16);
-                var point = new Point(low, hight);
+                var high = (short)(x >> 16);
+                var point = new Point(low, high);
                 point = this.PointToClient(point);
 
                 if (point.Y < 20) { m.Result = (IntPtr)2; }
